@@ -134,7 +134,7 @@ public class FbShare : MonoBehaviour
             else if (responseObject.TryGetValue("request", out obj))
             {
                 // Adds 120 to the stored total, which counts from 0 when the key is absent.
-                PlayerPrefs.SetInt("Gems", PlayerPrefs.GetInt("Gems") + 120);
+                PlayerPrefs.SetInt("NoOfGold", PlayerPrefs.GetInt("NoOfGold") + 120);
                 // The menu refreshes its display only if an object named "Menu" exists in the
                 // scene.
                 if(GameObject.Find("Menu") )

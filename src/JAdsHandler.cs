@@ -20,6 +20,9 @@ public class JAdsHandler : MonoBehaviour {
         Debug.Log("Showing");
     }
 
+    //-- Menu, LevelComplete and LevelFail ask for the full-screen ad by this name
+    void LoadJAdFullScreen() { ShowCBigAds(); }
+
     void ShowCBannerAds()
     {
         bannerAd.SendMessage("ShowAd");

@@ -49,6 +49,10 @@ public class LevelComplete : MonoBehaviour {
 		// scene.
 		Invoke("LoadFullAd",0.450f);
 		Invoke("ShowCBannerAds",0.460f);
+		//-- Unlock the next contract when this was the highest unlocked one, up to 10
+		if(PlayerPrefs.GetInt("Level")==PlayerPrefs.GetInt("ContractLockNo") && PlayerPrefs.GetInt("ContractLockNo")<10){
+			PlayerPrefs.SetInt("ContractLockNo",PlayerPrefs.GetInt("ContractLockNo")+1);
+		}
 		// Advances the stored level so the next Loading starts the following level; the retry
 		// button undoes this.
 		PlayerPrefs.SetInt("Level",PlayerPrefs.GetInt("Level")+1);

@@ -95,6 +95,10 @@ public class Menu : MonoBehaviour {
 		
 		
 	}
+	//-- FbShare's reward: show the balance again
+	void UpdateStuff () {
+		moneyText.text		= PlayerPrefs.GetInt("TotalAmount")+"";
+	}
 	//-- Load Ad
 	void LoadFullAd () {
 		if(GameObject.Find("AdController")){

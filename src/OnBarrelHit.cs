@@ -3,6 +3,7 @@ using UnityEngine;
 public class OnBarrelHit : AS_BulletHiter {
 	public GameObject ExplosionObj;
 	public GameObject FireObj;
+	public GameObject GameM;
 	float expandRate = 10.0f;
 	float radius = 15f;
 	float power = 500f;

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class AIController : MonoBehaviour {
+	//-- The length of the ray a target point draws in the editor
+	public float targetPointHeight;
+}
