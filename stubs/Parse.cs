@@ -21,7 +21,10 @@ namespace Parse {
 		//-- Numbers convert, as the real one does
 		public T Get<T> (string key) { return (T)Convert.ChangeType(data[key], typeof(T)); }
 
-		public Task SaveAsync () { return Task.Run(() => Store.Save(this)); }
+		public Task SaveAsync () {
+			Store.Save(this);
+			return Task.CompletedTask;
+		}
 
 		public static ParseQuery GetQuery (string className) { return new ParseQuery(className); }
 	}
@@ -33,7 +36,7 @@ namespace Parse {
 		internal ParseQuery (string className) { this.className = className; }
 		public ParseQuery OrderByDescending (string key) { order = key; return this; }
 		public ParseQuery Limit (int count) { limit = count; return this; }
-		public Task<IEnumerable<ParseObject>> FindAsync () { return Task.Run(() => Store.Find(className, order, limit)); }
+		public Task<IEnumerable<ParseObject>> FindAsync () { return Task.FromResult(Store.Find(className, order, limit)); }
 	}
 
 	//-- The signed-in user is the one that PARSE_USER names; none set, nobody is signed in

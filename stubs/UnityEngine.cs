@@ -322,7 +322,8 @@ namespace UnityEngine {
 		public static Vector3 mousePosition;
 		public static bool held;
 		internal static bool wasHeld;
-		public static int touchCount { get { return held ? 1 : 0; } }
+		//-- A touch is still counted on the frame it ends
+		public static int touchCount { get { return held || wasHeld ? 1 : 0; } }
 		public static bool GetMouseButton (int button) { return held; }
 		public static bool GetMouseButtonDown (int button) { return held && !wasHeld; }
 		public static Touch GetTouch (int index) { return new Touch { position = mousePosition }; }

@@ -60,6 +60,8 @@ public static class Play {
 				m.level[i] = G("level" + i, 0.12f + 0.14f * ((i - 1) % 5), i <= 5 ? 0.62f : 0.36f);
 				m.level[i].gameObject.SetActive(false);
 			}
+			//-- Faded in when shown
+			foreach (var g in m.level.Skip(1).Append(m.bgSelLevelGui).Append(m.selectLevelGui).Append(m.purchaseGunGui)) g.color = new Color(0.5f, 0.5f, 0.5f, 0);
 			m.guns = new GameObject[6];
 			for (int i = 1; i <= 5; i++) m.guns[i] = O("rifle" + i);
 			m.equipTex = Tex("Equip"); m.buyText = Tex("Buy");
@@ -134,13 +136,27 @@ public static class Play {
 		Engine.Frame();
 	}
 
+	//-- A millisecond of real time a frame, for the work that the game leaves to other threads
 	static void Frames (float seconds) {
-		for (int i = 0; i < Math.Round(seconds / Time.deltaTime); i++) Engine.Frame();
+		for (int i = 0; i < Math.Round(seconds / Time.deltaTime); i++) {
+			Engine.Frame();
+			System.Threading.Thread.Sleep(1);
+		}
+	}
+
+	static bool OnScreen (GUITexture g) {
+		var r = g.GetScreenRect();
+		return g.gameObject.activeInHierarchy && r.width > 0 && g.color.a > 0 && new Rect(0, 0, Screen.width, Screen.height).Contains(new Vector3(r.x + r.width / 2, r.y + r.height / 2, 0));
 	}
 
 	//-- A touch at the centre of the named object's GUITexture, held for that long
 	static void Touch (string name, float seconds) {
-		var r = GameObject.Find(name).GetComponent<GUITexture>().GetScreenRect();
+		var g = GameObject.Find(name);
+		if (!g || !OnScreen(g.GetComponent<GUITexture>())) {
+			Console.WriteLine(name + " is not on screen");
+			return;
+		}
+		var r = g.GetComponent<GUITexture>().GetScreenRect();
 		Input.mousePosition = new Vector3(r.x + r.width / 2, r.y + r.height / 2, 0);
 		Input.held = true;
 		Engine.Frame();
@@ -164,12 +180,23 @@ public static class Play {
 				UnityEngine.Object.Destroy(bullet.gameObject);
 				Engine.Frame();
 				break;
+			case "show":
+				var t = GameObject.Find(w[1]).transform;
+				Console.WriteLine(w[1] + ": position " + t.position + ", scale " + t.localScale + ", rotation " + t.eulerAngles
+					+ (t.GetComponent<Renderer>() != null ? ", renderer " + (t.GetComponent<Renderer>().enabled ? "on" : "off") : "") + (t.GetComponent<Collider>() != null ? ", collider" : ""));
+				var script = t.GetComponent<MonoBehaviour>();
+				foreach (var f in script != null ? script.GetType().GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly) : new System.Reflection.FieldInfo[0]) {
+					var v = f.GetValue(script);
+					if (v is UnityEngine.Object o) v = o.name;
+					if (v == null || v is string || v.GetType().IsPrimitive) Console.WriteLine("  " + f.Name + " = " + v);
+				}
+				break;
 			case "gizmos":
 				Application.isPlaying = false;
 				Engine.Broadcast("OnDrawGizmos");
 				Application.isPlaying = true;
 				break;
-			default: Console.WriteLine("commands: tap NAME, hold NAME SECONDS, shoot NAME, wait SECONDS, load SCENE, gizmos"); break;
+			default: Console.WriteLine("commands: tap NAME, hold NAME SECONDS, shoot NAME, wait SECONDS, load SCENE, gizmos, show NAME"); break;
 		}
 	}
 
@@ -180,8 +207,11 @@ public static class Play {
 			Debug.lines.Clear();
 		}
 		Console.WriteLine("scene: " + Application.loadedLevelName);
+		if (Camera.main) Console.WriteLine("camera: " + Camera.main.transform.position);
+		Console.WriteLine("objects: " + string.Join(" ", Engine.objects.Where(g => g.activeInHierarchy && g.GetComponent<GUITexture>() == null && g.GetComponent<GUIText>() == null).Select(g => g.name)));
+		Console.WriteLine("on screen: " + string.Join(" ", Engine.objects.Where(g => g.GetComponent<GUITexture>() != null && OnScreen(g.GetComponent<GUITexture>())).Select(g => g.name)));
 		foreach (var g in Engine.objects.Where(g => g.activeInHierarchy && g.GetComponent<GUIText>() != null)) {
-			Console.WriteLine("  " + g.name + ": " + g.GetComponent<GUIText>().text.Replace("\n", " | "));
+			Console.WriteLine("  " + g.name + ": " + (g.GetComponent<GUIText>().text + "").Replace("\n", " | "));
 		}
 	}
 
