@@ -54,11 +54,11 @@ namespace Parse {
 	static class Store {
 		static object gate = new object();
 
-		static string File () { return Environment.GetEnvironmentVariable("PARSE_STORE") ?? "parse-store.json"; }
+		static string StoreFile () { return Environment.GetEnvironmentVariable("PARSE_STORE") ?? "parse-store.json"; }
 
 		static List<Dictionary<string, object>> Rows () {
-			if (!System.IO.File.Exists(File())) return new List<Dictionary<string, object>>();
-			var rows = (List<object>)Facebook.MiniJSON.Json.Deserialize(System.IO.File.ReadAllText(File()));
+			if (!File.Exists(StoreFile())) return new List<Dictionary<string, object>>();
+			var rows = (List<object>)Facebook.MiniJSON.Json.Deserialize(File.ReadAllText(StoreFile()));
 			return rows.Cast<Dictionary<string, object>>().ToList();
 		}
 
@@ -80,7 +80,7 @@ namespace Parse {
 				} else {
 					rows[rows.FindIndex(r => (string)r["objectId"] == (string)o.data["objectId"])] = o.data;
 				}
-				System.IO.File.WriteAllText(File(), JsonSerializer.Serialize(rows));
+				File.WriteAllText(StoreFile(), JsonSerializer.Serialize(rows));
 			}
 		}
 	}

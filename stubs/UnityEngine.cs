@@ -76,7 +76,8 @@ namespace UnityEngine {
 		static bool Live (MonoBehaviour b) { return b && b.enabled && b.gameObject.activeInHierarchy; }
 		static MonoBehaviour[] Behaviours () { return objects.ToArray().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToArray(); }
 
-		//-- Runs the named method, private ones too; an exception is logged, as Unity does
+		//-- Runs the named method, private ones too; an exception is logged, as Unity does.
+		//-- Null only when there is no such method; a method that returns nothing gives back its MethodInfo
 		internal static object Call (object target, string method, params object[] args) {
 			var m = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
 				.FirstOrDefault(i => i.Name == method && i.GetParameters().Length == args.Length);

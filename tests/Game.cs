@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Facebook.MiniJSON;
 using UnityEngine;
 using UnityEngine.Advertisements;
 

@@ -131,9 +131,7 @@ public static class Play {
 		Engine.Reset();
 		Scenes();
 		Kept();
-		Application.LoadLevel(scene);
-		Engine.Frame();
-		Engine.Frame();
+		Do("load " + scene);
 	}
 
 	//-- A millisecond of real time a frame, for the work that the game leaves to other threads
@@ -144,9 +142,13 @@ public static class Play {
 		}
 	}
 
-	static bool OnScreen (GUITexture g) {
+	static Vector3 Centre (GUITexture g) {
 		var r = g.GetScreenRect();
-		return g.gameObject.activeInHierarchy && r.width > 0 && g.color.a > 0 && new Rect(0, 0, Screen.width, Screen.height).Contains(new Vector3(r.x + r.width / 2, r.y + r.height / 2, 0));
+		return new Vector3(r.x + r.width / 2, r.y + r.height / 2, 0);
+	}
+
+	static bool OnScreen (GUITexture g) {
+		return g.gameObject.activeInHierarchy && g.pixelInset.width > 0 && g.color.a > 0 && new Rect(0, 0, Screen.width, Screen.height).Contains(Centre(g));
 	}
 
 	//-- A touch at the centre of the named object's GUITexture, held for that long
@@ -156,8 +158,7 @@ public static class Play {
 			Console.WriteLine(name + " is not on screen");
 			return;
 		}
-		var r = g.GetComponent<GUITexture>().GetScreenRect();
-		Input.mousePosition = new Vector3(r.x + r.width / 2, r.y + r.height / 2, 0);
+		Input.mousePosition = Centre(g.GetComponent<GUITexture>());
 		Input.held = true;
 		Engine.Frame();
 		Frames(seconds);
