@@ -23,7 +23,7 @@ public class ButtonMe : MonoBehaviour {
 	void CheckPress () {
 		for (int i = 0;i < Input.touchCount; i++){
 			Rect guiPos = transform.GetComponent<GUITexture>().GetScreenRect();
-			if(guiPos.Contains(Input.GetTouch(i).position) && Input.GetMouseButton(i)){
+			if(guiPos.Contains(Input.GetTouch(i).position) && Input.GetTouch(i).phase != TouchPhase.Ended && Input.GetTouch(i).phase != TouchPhase.Canceled){
 				// Lerp from 0 to 1 clamps its argument, so the value rises 0.01 per frame and
 				// stops at 1.
 				leftButtonVal = Mathf.Lerp(0 , 1, leftButtonVal+0.010f);

@@ -20,7 +20,7 @@ public class RankManager : MonoBehaviour {
 
 	public GUIText yourRank;
 	private int rankCount = 0;
-	private string playerRank;
+	private string playerRank = string.Empty;
 
 	private bool isfoundOnLeaderboard = false;
 
@@ -65,6 +65,10 @@ public class RankManager : MonoBehaviour {
 		var queryToSort = ParseObject.GetQuery("GlobalBoard")
 			.OrderByDescending(boardScoreString).Limit(10);
 		queryToSort.FindAsync().ContinueWith(t => {
+			if(t.IsFaulted){
+				isTopRanking = true;
+				return;
+			}
 			IEnumerable<ParseObject> results = t.Result;
 			foreach(ParseObject h in results){
 				rankercount++;

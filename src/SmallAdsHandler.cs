@@ -27,7 +27,7 @@ public class SmallAdsHandler : MonoBehaviour {
 			mgName1 = node1.Attributes.GetNamedItem("appName").Value;
 			appId1 = node1.Attributes.GetNamedItem("appId").Value;
 			node2 = xmlDoc.SelectNodes("GameName/"+packageId)[0];
-			shouldShowS = node2.Attributes.GetNamedItem("shouldShow").Value;
+			if(node2 != null) shouldShowS = node2.Attributes.GetNamedItem("shouldShow").Value;
 			if(appId1 != packageId && shouldShowS=="true"){
 				Debug.Log("Dont Equal Showing Banner");
 				StartCoroutine(LoadTexture(smallBannerTexture,comImageLink+appId1+"Banner.jpg"));

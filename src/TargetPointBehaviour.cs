@@ -30,7 +30,7 @@ public class TargetPointBehaviour : MonoBehaviour
 
 			// Green with a downward ray when the parent has an AIController; red marks a point
 			// without one.
-			if ( gameObject.transform.parent.GetComponent<AIController>() != null )
+			if ( gameObject.transform.parent != null && gameObject.transform.parent.GetComponent<AIController>() != null )
 			{	
 				Gizmos.color = Color.green;
 

@@ -318,21 +318,24 @@ namespace UnityEngine {
 		public static float deltaTime = 0.02f, time;
 	}
 
-	//-- The host sets the pointer and whether it is held down
+	//-- The host sets the pointer and whether it is held down; a test may rest a second finger at secondTouch
 	public static class Input {
 		public static Vector3 mousePosition;
+		public static Vector3? secondTouch;
 		public static bool held;
 		internal static bool wasHeld;
-		//-- A touch is still counted on the frame it ends
-		public static int touchCount { get { return held || wasHeld ? 1 : 0; } }
-		public static bool GetMouseButton (int button) { return held; }
+		//-- A touch is still counted on the frame it ends; the second finger only while the first is down
+		public static int touchCount { get { return held || wasHeld ? (secondTouch == null ? 1 : 2) : 0; } }
 		public static bool GetMouseButtonDown (int button) { return held && !wasHeld; }
-		public static Touch GetTouch (int index) { return new Touch { position = mousePosition }; }
+		public static Touch GetTouch (int index) { return new Touch { position = index == 0 ? mousePosition : secondTouch.Value, phase = held ? TouchPhase.Stationary : TouchPhase.Ended }; }
 	}
 
 	public struct Touch {
 		public Vector2 position;
+		public TouchPhase phase;
 	}
+
+	public enum TouchPhase { Stationary, Ended, Canceled }
 
 	public static class Application {
 		public static string loadedLevelName;

@@ -19,6 +19,7 @@ public static class Game {
 		Environment.SetEnvironmentVariable("PARSE_STORE", Path.Combine(dir, "parse-store.json"));
 		Environment.SetEnvironmentVariable("PARSE_USER", null);
 		Proxy.feed = null;
+		Input.secondTouch = null;
 		FB.IsLoggedIn = FB.loginCancel = false;
 		FB.loginError = null;
 		FB.feedText = "{\"request\":\"1\"}";

@@ -18,6 +18,15 @@ public class LevelTests {
 		Game.Do("wait 0.1");
 		Assert.Equal(0, Fire().leftButtonVal, 3);
 		Assert.Equal(0.5f, Game.Gui("fireButton").color.r, 3);
+		//-- A second finger on the button presses it while the first rests elsewhere
+		Input.mousePosition = new Vector3(r.x + r.width + 10, r.y + r.height + 10, 0);
+		Input.secondTouch = new Vector3(r.x + 1, r.y + 1, 0);
+		Input.held = true;
+		Game.Do("wait 0.2");
+		Assert.Equal(0.1f, Fire().leftButtonVal, 3);
+		Input.held = false;
+		Input.secondTouch = null;
+		Game.Do("wait 0.1");
 		Game.Do("hold fireButton 3");
 		Assert.Equal(0.95f, Fire().leftButtonVal, 3);
 	}

@@ -31,12 +31,14 @@ public class RankTests {
 	}
 
 	[Fact]
-	public void NewPlayerIsAddedToTheBoard () {
+	public void NewPlayerIsAddedToTheBoardAndNoRankShownYet () {
 		Game.Fresh();
+		Enter("carol", 50);
 		PlayerPrefs.SetInt("TotalScore", 40);
 		Environment.SetEnvironmentVariable("PARSE_USER", "bob");
 		Play.Start("Rank");
-		Game.Until(() => Board().Length > 0);
+		Game.Until(() => Board().Length > 1 && Game.Text("yourRank") != "Please Wait While\nGetting Ranks List");
+		Assert.Equal("", Game.Text("yourRank"));
 		Assert.Equal(40, Board().Single(e => e.Get<string>("playerName") == "bob").Get<int>("score"));
 	}
 
