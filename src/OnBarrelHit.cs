@@ -17,8 +17,7 @@ public class OnBarrelHit : AS_BulletHiter {
 			// Invoked by name, so renaming EnableFire silently stops the fire; it lights 0.5
 			// seconds after the explosion.
 			Invoke ("EnableFire",0.5f);
-			Vector3 pos1 = transform.position;
-			Collider[] hitColliders = Physics.OverlapSphere(pos1, radius);
+			Collider[] hitColliders = Physics.OverlapSphere(transform.position, radius);
 			// A character with several colliders in range is damaged once per collider.
 			foreach (Collider col in hitColliders) {
 				if(col.GetComponent<StatusSniper>()){
@@ -26,7 +25,7 @@ public class OnBarrelHit : AS_BulletHiter {
 					// argument is 0 or 1.
 					col.GetComponent<StatusSniper>().ApplyDamage(100, bullet.transform.forward* Random.Range(50,150),Random.Range(0,2));
 					GameM.SendMessage("CallODFSB");
-					GameObject dieClone = Instantiate(Resources.Load("WhiteBlood")) as GameObject;
+					Instantiate(Resources.Load("WhiteBlood"));
 					base.OnHit(hit, bullet);
 				}
 
