@@ -32,7 +32,7 @@ public class RankManager : MonoBehaviour {
         yourRank.fontSize = Screen.width / 31;
 		if(ParseUser.CurrentUser != null){
 			SetModeTextVariable();
-			GetTop3Rankers();
+			GetTopTenRankers();
             yourRank.text="Please Wait While\nGetting Ranks List";
 			GetPlayerRankPos();
 			SetResult();
@@ -61,7 +61,7 @@ public class RankManager : MonoBehaviour {
 			isPlayerRanking = false;
 		}
 	}
-	private void GetTop3Rankers(){
+	private void GetTopTenRankers(){
 		var queryToSort = ParseObject.GetQuery("GlobalBoard")
 			.OrderByDescending(boardScoreString).Limit(10);
 		queryToSort.FindAsync().ContinueWith(t => {
@@ -138,6 +138,6 @@ public class RankManager : MonoBehaviour {
 		ParseObject newEntry = new ParseObject("GlobalBoard");
 		newEntry[boardScoreString] = BestScore;
 		newEntry["playerName"] = ParseUser.CurrentUser.Username;
-		var saveTask = newEntry.SaveAsync();
+		newEntry.SaveAsync();
 	}
 }
