@@ -52,7 +52,7 @@ public class Menu : MonoBehaviour {
 		}
 
 		PlayerPrefs.SetString("isGunPurchase"+1,"true");
-		Screen.sleepTimeout=-1;
+		Screen.sleepTimeout=SleepTimeout.NeverSleep;
 		moneyText.fontSize = Screen.width/35;
 		gunDetailText.fontSize = Screen.width/35;
 		GunName.fontSize 	= Screen.width/25;

@@ -314,6 +314,10 @@ namespace UnityEngine {
 		public static int width = 1280, height = 800, sleepTimeout;
 	}
 
+	public static class SleepTimeout {
+		public const int NeverSleep = -1;
+	}
+
 	public static class Time {
 		public static float deltaTime = 0.02f, time;
 	}
